@@ -25,6 +25,7 @@ public class GUIControl : MonoBehaviour {
 		//Button Menu
 		if (GUI.Button (new Rect(Screen.width/2 - 50, Screen.height/2 + 20,100,30), "Exit")) {
 			SceneManager.LoadScene ("Menu");
+			Time.timeScale = 1f;
 		} 
 		//Disable return button if Game Over
 		if (text == "GameOver") {
