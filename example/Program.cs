@@ -44,7 +44,7 @@ public static class Program
 		case "click":
 			var button = Find<Button>(name);
 			if (button != null)
-				Engine.click = button;
+				Engine.ui = button.Click;
 			else if (Engine.gui.Any(drawn => drawn.kind == "Button" && drawn.text == name))
 				Engine.guiClick = name;
 			else
@@ -52,9 +52,9 @@ public static class Program
 			break;
 		case "choose" when words.Length == 3 && float.TryParse(last, out number):
 			if (words[1] == "Device" && Find<Dropdown>(words[1]) is Dropdown dropdown)
-				dropdown.value = (int)number;
+				Engine.ui = () => dropdown.value = (int)number;
 			else if (words[1] == "Sensitive" && Find<Slider>(words[1]) is Slider slider)
-				slider.value = number;
+				Engine.ui = () => slider.value = number;
 			else
 				Console.WriteLine("Nothing to choose named " + words[1]);
 			break;

@@ -123,6 +123,13 @@ namespace UnityEngine.UI
 	public class Button : Behaviour
 	{
 		public Action onClick;
+
+		// A click reaches only an enabled button on an active object
+		internal void Click()
+		{
+			if (enabled && gameObject.activeInHierarchy)
+				onClick();
+		}
 	}
 }
 

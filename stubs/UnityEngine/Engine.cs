@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.UI;
 
 namespace UnityEngine
 {
@@ -18,7 +17,7 @@ namespace UnityEngine
 		internal static bool quit;
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
-		internal static Button click;
+		internal static Action ui;
 		internal static string guiClick;
 		internal static List<(string kind, string text, bool enabled)> gui = new List<(string, string, bool)>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -51,10 +50,11 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			time += Time.deltaTime;
 			Call("Start");
-			// A click reaches only an enabled button on an active object
-			if (click != null && click.enabled && click.gameObject.activeInHierarchy)
-				click.onClick();
-			click = null;
+			// The UI's clicks and choices come after the new behaviours start
+			var input = ui;
+			ui = null;
+			if (input != null)
+				Guard("UI", input);
 			if (Time.timeScale > 0) {
 				Call("FixedUpdate");
 				Physics();
@@ -99,10 +99,18 @@ namespace UnityEngine
 		static void Invoke(MonoBehaviour behaviour, string method, params object[] args)
 		{
 			var found = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (found != null)
+				Guard(behaviour.GetType().Name + "." + method, () => found.Invoke(behaviour, args));
+		}
+
+		// An exception thrown by a script is printed and the frame goes on
+		static void Guard(string what, Action action)
+		{
 			try {
-				found?.Invoke(behaviour, args);
-			} catch (TargetInvocationException e) {
-				Console.WriteLine(behaviour.GetType().Name + "." + method + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+				action();
+			} catch (Exception e) {
+				var thrown = e is TargetInvocationException ? e.InnerException : e;
+				Console.WriteLine(what + ": " + thrown.GetType().Name + ": " + thrown.Message);
 			}
 		}
 
