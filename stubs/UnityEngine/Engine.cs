@@ -153,16 +153,20 @@ namespace UnityEngine
 					rb.position += rb.velocity * Time.deltaTime;
 				rb.target = null;
 			}
-			foreach (var edge in objects.Select(go => go.GetComponent<EdgeCollider2D>()).Where(e => e != null && e.enabled && e.points != null))
+			foreach (var edge in objects.Select(go => go.GetComponent<EdgeCollider2D>()).Where(e => e != null && e.enabled && e.points != null)) {
+				Vector2 offset = edge.transform.position;
+				Vector2 min = new Vector2(edge.points.Min(q => q.x), edge.points.Min(q => q.y)) + offset;
+				Vector2 max = new Vector2(edge.points.Max(q => q.x), edge.points.Max(q => q.y)) + offset;
 				foreach (var rb in bodies.Where(Moving)) {
-					Vector2 p = rb.position - (Vector2)edge.transform.position, v = rb.velocity;
-					bool outX = p.x < edge.points.Min(q => q.x) && v.x < 0 || p.x > edge.points.Max(q => q.x) && v.x > 0;
-					bool outY = p.y < edge.points.Min(q => q.y) && v.y < 0 || p.y > edge.points.Max(q => q.y) && v.y > 0;
+					Vector2 p = rb.position, v = rb.velocity;
+					bool outX = p.x < min.x && v.x < 0 || p.x > max.x && v.x > 0;
+					bool outY = p.y < min.y && v.y < 0 || p.y > max.y && v.y > 0;
 					if (!outX && !outY)
 						continue;
 					rb.velocity = new Vector2(outX ? -v.x : v.x, outY ? -v.y : v.y);
 					Collide(rb.gameObject, edge.gameObject);
 				}
+			}
 			var circles = objects.Select(go => go.GetComponent<CircleCollider2D>()).Where(c => c != null && c.enabled).ToList();
 			var overlaps = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < circles.Count; i++)
