@@ -12,7 +12,7 @@ public class LaserStorm : MonoBehaviour {
 	bool moveable;
 	GameObject[] enemies;
 	GameObject enemy;
-	GameObject temp;
+	GameObject activeShield;
 	GameObject enemyParticle;
 	LineRenderer line;
 	float timer;
@@ -59,8 +59,8 @@ public class LaserStorm : MonoBehaviour {
 			//disable movement
 			pm.enabled = false;
 			//activate shield
-			temp = Instantiate(shield, shieldPos.position, shieldPos.rotation) as GameObject;
-			shieldAnim = temp.GetComponent<Animator> ();
+			activeShield = Instantiate(shield, shieldPos.position, shieldPos.rotation) as GameObject;
+			shieldAnim = activeShield.GetComponent<Animator> ();
 			//change particle effect
 			ps.startSpeed = 1f;
 		}
@@ -87,7 +87,7 @@ public class LaserStorm : MonoBehaviour {
 			moveable = true;
 			//play shield disable animation
 			shieldAnim.SetTrigger ("Disable");
-			Destroy (temp, 0.4f);
+			Destroy (activeShield, 0.4f);
 			//change particle effect
 			ps.startSpeed = 0.1f;
 			ps.startColor = Color.red;
