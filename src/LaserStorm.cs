@@ -116,7 +116,7 @@ public class LaserStorm : MonoBehaviour {
 		//play enemy's death animation
 		enemy.GetComponent<Animator> ().SetTrigger ("Die");
 		//update score and remove tag
-		nv.newScore(enemy.GetComponent<NumValue>().num);
+		nv.AddScore(enemy.GetComponent<NumValue>().num);
 		enemy.tag = "Untagged";
 		//enemy dying particle effect
 		enemyParticle = Instantiate(enemyPs, enemy.transform.position, enemy.transform.rotation) as GameObject;

@@ -31,7 +31,7 @@ public class NumValue : MonoBehaviour
     }
 
     // Adds a value to the score
-    public void newScore(int value) {
+    public void AddScore(int value) {
         score += value;
     }
 
